@@ -36,9 +36,10 @@ namespace RegProducts
             foreach (var line in args)
             {
                 // Both the name and the value are trimmed, so " key = abc " is stored as "key" ->
-                // "abc".
-                var lineParts = line.Split('=').Select(item => item.Trim());
-                argsByName.Add(lineParts.First(), lineParts.Last());
+                // "abc". Only the first '=' splits, so a value may itself hold '='. A name given
+                // twice keeps its last value.
+                var lineParts = line.Split(new[] { '=' }, 2).Select(item => item.Trim());
+                argsByName[lineParts.First()] = lineParts.Last();
             }
 
             return argsByName;

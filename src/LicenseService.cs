@@ -16,11 +16,13 @@ namespace RegProducts
         {
             // CreateSubKey opens the key if it exists and creates it if not. The returned key is
             // writable.
-            var subKey = Registry.LocalMachine.CreateSubKey(licenseData.RegistrySubKey);
-            subKey.SetValue(CompanyNameRegistryName, licenseData.CompanyName);
-            subKey.SetValue(DateRegistryName, licenseData.Date);
-            subKey.SetValue(SerialNumberRegistryName, licenseData.SerialNumber);
-            subKey.SetValue(SoftwareKeyRegistryName, licenseData.SoftwareKey);
+            using (var subKey = Registry.LocalMachine.CreateSubKey(licenseData.RegistrySubKey))
+            {
+                subKey.SetValue(CompanyNameRegistryName, licenseData.CompanyName);
+                subKey.SetValue(DateRegistryName, licenseData.Date);
+                subKey.SetValue(SerialNumberRegistryName, licenseData.SerialNumber);
+                subKey.SetValue(SoftwareKeyRegistryName, licenseData.SoftwareKey);
+            }
         }
 
         /// <summary>
@@ -29,11 +31,13 @@ namespace RegProducts
         /// </summary>
         public static void ClearLicense(LicenseData licenseData)
         {
-            var subKey = Registry.LocalMachine.CreateSubKey(licenseData.RegistrySubKey);
-            subKey.SetValue(CompanyNameRegistryName, string.Empty);
-            subKey.SetValue(DateRegistryName, licenseData.Date);
-            subKey.SetValue(SerialNumberRegistryName, string.Empty);
-            subKey.SetValue(SoftwareKeyRegistryName, string.Empty);
+            using (var subKey = Registry.LocalMachine.CreateSubKey(licenseData.RegistrySubKey))
+            {
+                subKey.SetValue(CompanyNameRegistryName, string.Empty);
+                subKey.SetValue(DateRegistryName, licenseData.Date);
+                subKey.SetValue(SerialNumberRegistryName, string.Empty);
+                subKey.SetValue(SoftwareKeyRegistryName, string.Empty);
+            }
         }
     }
 }

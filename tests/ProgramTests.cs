@@ -26,7 +26,7 @@ namespace RegProducts.Tests
         {
             var exitCode = Program.Main(new[]
             {
-                "Command=/SAVE", "VENDOR=Acme", "product=Widget", "company=Acme Ltd", "serial=123", " key = abc "
+                "Command=/SAVE", "VENDOR=Acme", "product=Widget", "company=Acme Ltd", "serial=123", " key = ab=c== "
             });
 
             Assert.Equal((int)ExitCodes.Success, exitCode);
@@ -34,7 +34,7 @@ namespace RegProducts.Tests
             {
                 Assert.Equal("Acme Ltd", key.GetValue("CompanyName"));
                 Assert.Equal("123", key.GetValue("SerialNumber"));
-                Assert.Equal("abc", key.GetValue("SoftwareKey"));
+                Assert.Equal("ab=c==", key.GetValue("SoftwareKey"));
                 Assert.Equal(Today, key.GetValue("Date"));
             }
         }
