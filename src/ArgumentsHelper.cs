@@ -57,11 +57,11 @@ namespace RegProducts
                 return false;
             }
 
-            var args = argsByName.HasValidArgument(CommandName) &&
-                       argsByName.HasValidArgument(VendorName) &&
-                       argsByName.HasValidArgument(ProductName);
+            var hasRequiredArguments = argsByName.HasValidArgument(CommandName) &&
+                                       argsByName.HasValidArgument(VendorName) &&
+                                       argsByName.HasValidArgument(ProductName);
 
-            if (args == false)
+            if (hasRequiredArguments == false)
             {
                 return false;
             }
@@ -70,15 +70,15 @@ namespace RegProducts
             var command = argsByName[CommandName];
             if (command.Equals(SaveLicenseCommand, StringComparison.OrdinalIgnoreCase))
             {
-                var argsLicense = argsByName.HasValidArgument(CompanyName) &&
-                                  argsByName.HasValidArgument(SerialNumberName) &&
-                                  argsByName.HasValidArgument(SoftwareKeyName);
-                return args && argsLicense;
+                var hasLicenseArguments = argsByName.HasValidArgument(CompanyName) &&
+                                          argsByName.HasValidArgument(SerialNumberName) &&
+                                          argsByName.HasValidArgument(SoftwareKeyName);
+                return hasRequiredArguments && hasLicenseArguments;
             }
 
             // An unknown command still passes here. It is mapped to Undefined later and rejected
             // there.
-            return args;
+            return hasRequiredArguments;
         }
 
         /// <summary>
