@@ -100,8 +100,7 @@ namespace RegProducts
             }
 
             // Every argument must contain '='. One bare argument rejects the whole set.
-            var isValid = args.All(arg => arg.Contains('='));
-            return isValid;
+            return args.All(arg => arg.Contains('='));
         }
     }
 }
